@@ -77,7 +77,7 @@ namespace Microsoft.Phone
             {
                 while (e is TargetInvocationException { InnerException: { } inner })
                     e = inner;
-                Application.Current.Closed = !Application.Current.RaiseUnhandledException();
+                Application.Current.Closed |= !Application.Current.RaiseUnhandledException();
                 closed = "the app closed on " + e.GetType().Name + ": " + e.Message;
             }
             if (!Application.Current.Closed)

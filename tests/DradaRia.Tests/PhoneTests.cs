@@ -20,19 +20,21 @@ namespace DradaRia.Tests
 
         string Start(string users = "Ali\nVeli\nCan\n", string groups = "A\nB\nC\n")
         {
-            File("myFileuser.txt", users);
-            File("myFilegroup.txt", groups);
+            Save("myFileuser.txt", users);
+            Save("myFilegroup.txt", groups);
             return phone.Start();
         }
 
-        string File(string name, string lines = null)
+        void Save(string file, string lines)
         {
-            using var stream = store.OpenFile(name, lines == null ? FileMode.Open : FileMode.Create);
-            using var writer = new StreamWriter(stream);
+            using var writer = new StreamWriter(store.OpenFile(file, FileMode.Create));
             writer.Write(lines);
-            writer.Flush();
-            stream.Position = 0;
-            return new StreamReader(stream).ReadToEnd();
+        }
+
+        string Read(string file)
+        {
+            using var reader = new StreamReader(store.OpenFile(file, FileMode.Open));
+            return reader.ReadToEnd();
         }
 
         string Run(params string[] commands)
@@ -67,8 +69,8 @@ namespace DradaRia.Tests
         {
             Start();
             Assert.Equal("the app is closed", Run("select LstSample 1", "tap btncikar", "back"));
-            Assert.Equal("Ali\nCan\n", File("myFileuser.txt"));
-            Assert.Equal("A\nC\n", File("myFilegroup.txt"));
+            Assert.Equal("Ali\nCan\n", Read("myFileuser.txt"));
+            Assert.Equal("A\nC\n", Read("myFilegroup.txt"));
             Assert.Equal(User + "Ali A\n" + User + "Can C\n" + Page, Run("start"));
         }
 

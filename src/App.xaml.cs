@@ -10,12 +10,11 @@ namespace DradaRia
 {
     public partial class App : Application
     {
-        private PhoneApplicationFrame _rootFrame;
         /// <summary>
         /// Set once by InitializePhoneApplication. It becomes RootVisual only after the first
         /// navigation completes.
         /// </summary>
-        public PhoneApplicationFrame RootFrame { get => _rootFrame; private set => _rootFrame = value; }
+        public PhoneApplicationFrame RootFrame { get; private set; }
         bool phoneApplicationInitialized = false;
         /// <summary>
         /// UnhandledException is hooked before InitializeComponent so that errors thrown while the

@@ -104,8 +104,7 @@ namespace DradaRia
                         sw.WriteLine(listeuser[i]);
                     }
                 }
-                var store2 = IsolatedStorageFile.GetUserStoreForApplication();
-                var file2 = store2.OpenFile("myFilegroup.txt", FileMode.Create, FileAccess.Write);
+                var file2 = store.OpenFile("myFilegroup.txt", FileMode.Create, FileAccess.Write);
                 using (StreamWriter sw = new StreamWriter(file2))
                 {
                     for (var i = 0; i < listegroup.Count; i++)
@@ -133,10 +132,9 @@ namespace DradaRia
                     }
                 }
             }
-            var store2 = IsolatedStorageFile.GetUserStoreForApplication();
             if (store.FileExists("myFilegroup.txt"))
             {
-                var file2 = store2.OpenFile("myFilegroup.txt", FileMode.Open, FileAccess.Read);
+                var file2 = store.OpenFile("myFilegroup.txt", FileMode.Open, FileAccess.Read);
                 using (var sr = new StreamReader(file2))
                 {
                     while (sr.Peek() > -1)

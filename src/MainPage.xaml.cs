@@ -36,7 +36,7 @@ namespace DradaRia
         }
         private void DoScroll(object sender, EventArgs e)
         {
-            StartScrolling();
+            ToggleScrolling();
         }
         private void ChangeIcon()
         {
@@ -54,7 +54,7 @@ namespace DradaRia
                 button.IconUri = new Uri("/Images/play.png", UriKind.Relative);
             }
         }
-        private void StartScrolling()
+        private void ToggleScrolling()
         {
             if (!_isStart)
             {

@@ -96,16 +96,14 @@ namespace DradaRia
                 var store = IsolatedStorageFile.GetUserStoreForApplication();
                 // FileMode.Create truncates the existing file, so removed entries are not left
                 // over from the previous save.
-                var file = store.OpenFile("myFileuser.txt", FileMode.Create, FileAccess.Write);
-                using (StreamWriter sw = new StreamWriter(file))
+                using (StreamWriter sw = new StreamWriter(store.OpenFile("myFileuser.txt", FileMode.Create, FileAccess.Write)))
                 {
                     for (var i = 0; i < listeuser.Count; i++)
                     {
                         sw.WriteLine(listeuser[i]);
                     }
                 }
-                var file2 = store.OpenFile("myFilegroup.txt", FileMode.Create, FileAccess.Write);
-                using (StreamWriter sw = new StreamWriter(file2))
+                using (StreamWriter sw = new StreamWriter(store.OpenFile("myFilegroup.txt", FileMode.Create, FileAccess.Write)))
                 {
                     for (var i = 0; i < listegroup.Count; i++)
                     {
@@ -122,8 +120,7 @@ namespace DradaRia
             var store = IsolatedStorageFile.GetUserStoreForApplication();
             if (store.FileExists("myFileuser.txt"))
             {
-                var file = store.OpenFile("myFileuser.txt", FileMode.Open, FileAccess.Read);
-                using (var sr = new StreamReader(file))
+                using (var sr = new StreamReader(store.OpenFile("myFileuser.txt", FileMode.Open, FileAccess.Read)))
                 {
                     // Peek returns -1 at end of file, so every line is read, including empty ones.
                     while (sr.Peek() > -1)
@@ -134,8 +131,7 @@ namespace DradaRia
             }
             if (store.FileExists("myFilegroup.txt"))
             {
-                var file2 = store.OpenFile("myFilegroup.txt", FileMode.Open, FileAccess.Read);
-                using (var sr = new StreamReader(file2))
+                using (var sr = new StreamReader(store.OpenFile("myFilegroup.txt", FileMode.Open, FileAccess.Read)))
                 {
                     while (sr.Peek() > -1)
                     {
